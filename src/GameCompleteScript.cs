@@ -19,6 +19,7 @@ public class GameCompleteScript : MonoBehaviour
 		Time.timeScale = 1;
 		currentLevel = PlayerPrefs.GetInt ("CurrentLevel",1);
 		currentLevel++;
+		PlayerPrefs.SetInt ("CurrentLevel", currentLevel);
 		// Only levels 1 to 9 have scenes here. For example, CurrentLevel 9 becomes 10 and goes to
 		// MainMenu.
 		if (currentLevel < 10)

@@ -87,9 +87,12 @@ public class GameplayScript : MonoBehaviour {
 	{
 		if (isGameStarted && currentTime > 0 && !PauseMenuScript.isGamePaused)
 		{	
+			currentTime -= Time.deltaTime;
+			TimeText.text = ToMinuteSeconds (currentTime);
 		}
 		else if (isGameStarted  && !isGameComplete && currentTime <= 0 && !PauseMenuScript.isGamePaused)
 		{
+			ShowGameOver ();
 		}
 	}
 
