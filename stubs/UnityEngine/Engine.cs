@@ -149,7 +149,7 @@ namespace UnityEngine
 				}
 				else
 				{
-					timers.RemoveAll (t => t.coroutine && t.owner.gameObject == o);
+					timers.RemoveAll (t => t.coroutine && ReferenceEquals (t.owner.gameObject, o));
 				}
 			}
 		}
@@ -161,7 +161,7 @@ namespace UnityEngine
 			{
 				o.Kill ();
 				objects.Remove (o);
-				timers.RemoveAll (t => t.owner.gameObject == o);
+				timers.RemoveAll (t => ReferenceEquals (t.owner.gameObject, o));
 			}
 		}
 
