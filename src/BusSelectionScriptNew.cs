@@ -45,6 +45,11 @@ public class BusSelectionScriptNew : MonoBehaviour
 			GameObject.Find("MUSIC").GetComponent<AudioSource>().Play();
 		}
 	}
+	void OnDestroy()
+	{
+		StoreEvents.OnSoomlaStoreInitialized -= onSoomlaStoreInitialized;
+		StoreEvents.OnItemPurchased -= onItemPurchased;
+	}
 	void Start()
 	{
 		// Vehicle 1 matches Bus5, which is activated below, and needs no status key because

@@ -51,6 +51,8 @@ public class PauseMenuScript : MonoBehaviour {
 		PlayClickSound ();
 		buttonsTick.SetActive (true);
 		TiltTick.SetActive (false);
+		steeringTick.SetActive (false);
+		Steering.SetActive (false);
 		// Requires a mobileControls instance in the scene. The tilt flag and the left/right
 		// buttons are switched together.
 		FindObjectOfType<mobileControls> ().isTilt = false;
@@ -66,6 +68,7 @@ public class PauseMenuScript : MonoBehaviour {
 		buttonsTick.SetActive (false);
 		TiltTick.SetActive (false);
 		Steering.SetActive (true);
+		FindObjectOfType<mobileControls> ().isTilt = false;
 		LeftButton.SetActive (false);
 		RightButton.SetActive (false);
 		
@@ -79,6 +82,8 @@ public class PauseMenuScript : MonoBehaviour {
 		PlayClickSound ();
 		buttonsTick.SetActive (false);
 		TiltTick.SetActive (true);
+		steeringTick.SetActive (false);
+		Steering.SetActive (false);
 		FindObjectOfType<mobileControls> ().isTilt = true;
 		LeftButton.SetActive (false);
 		RightButton.SetActive (false);

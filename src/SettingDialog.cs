@@ -46,14 +46,16 @@ public class SettingDialog : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only moves the tick and stores the choice; mobileControls and the left/right buttons are
-	/// left as they are.
+	/// Moves the ticks, hides the steering wheel and stores the choice; mobileControls and the
+	/// left/right buttons are left as they are.
 	/// </summary>
 	public void ButtonsOptionClicked()
 	{
 		PlayClickSound ();
 		buttonsTick.SetActive (true);
 		TiltTick.SetActive (false);
+		steeringTick.SetActive (false);
+		Steering.SetActive (false);
 		
 		PlayerPrefs.SetInt("Controls" , 2);
 	}
@@ -76,6 +78,8 @@ public class SettingDialog : MonoBehaviour {
 		PlayClickSound ();
 		buttonsTick.SetActive (false);
 		TiltTick.SetActive (true);
+		steeringTick.SetActive (false);
+		Steering.SetActive (false);
 		
 		PlayerPrefs.SetInt("Controls" , 3);
 	}

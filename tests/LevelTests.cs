@@ -278,6 +278,12 @@ public class LevelTests : GameTest
 		pause.SteeringOptionClicked ();
 		Assert.Equal (1, Pref ("Controls"));
 		Assert.True (pause.steeringTick.activeSelf && pause.Steering.activeSelf);
+		Assert.False (Find<mobileControls> ().isTilt);
+		pause.ButtonsOptionClicked ();
+		Assert.False (pause.steeringTick.activeSelf || pause.Steering.activeSelf);
+		pause.SteeringOptionClicked ();
+		pause.TiltOptionClicked ();
+		Assert.False (pause.steeringTick.activeSelf || pause.Steering.activeSelf);
 	}
 
 	[Theory]

@@ -98,9 +98,11 @@ public class MainMenuTests : GameTest
 		settings.ButtonsOptionClicked ();
 		Assert.Equal (2, Pref ("Controls"));
 		Assert.True (settings.buttonsTick.activeSelf);
+		Assert.False (settings.steeringTick.activeSelf || settings.Steering.activeSelf);
+		settings.SteeringOptionClicked ();
 		settings.TiltOptionClicked ();
 		Assert.Equal (3, Pref ("Controls"));
-		Assert.False (settings.buttonsTick.activeSelf);
+		Assert.False (settings.buttonsTick.activeSelf || settings.steeringTick.activeSelf);
 		menu.UserControlsSelection ("Tilt");
 		Assert.Equal ("Tilt", PlayerPrefs.GetString ("UserControls"));
 		menu.OnSettingBackButtonClicked ();
