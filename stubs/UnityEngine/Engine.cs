@@ -3,7 +3,7 @@
 // does: Awake when an object first becomes active (during a scene load, once the whole scene is built),
 // Start before a behaviour's first Update, Update every frame for active, enabled behaviours. Invoke and
 // coroutines wait on scaled time, a coroutine stops when its object is deactivated, and a loaded level
-// replaces all of the scene's objects at the next frame, after OnDestroy for each awoken behaviour.
+// replaces all of the scene's objects at the next frame. A destroyed object's awoken behaviours get OnDestroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -94,10 +94,6 @@ namespace UnityEngine
 			pendingLevel = -1;
 			foreach (GameObject o in objects)
 			{
-				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour> ().Where (b => b.awoken))
-				{
-					Send (b, "OnDestroy");
-				}
 				o.Kill ();
 			}
 			objects.Clear ();

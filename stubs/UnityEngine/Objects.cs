@@ -125,6 +125,10 @@ namespace UnityEngine
 
 		internal void Kill ()
 		{
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour> ().Where (b => b.awoken))
+			{
+				Engine.Send (b, "OnDestroy");
+			}
 			destroyed = true;
 			foreach (Component c in components)
 			{
