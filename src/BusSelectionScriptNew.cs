@@ -85,7 +85,7 @@ public class BusSelectionScriptNew : MonoBehaviour
 	{
 		if (pvi.ItemId.Equals (SoomlaIAPScript.NO_ADS_LIFETIME_PRODUCT_ID)) 
 		{ 
-			Debug.Log ((" On Item Purchased : "));
+			Debug.Log (" On Item Purchased : ");
 			UnlockAllEverything ();  
 
 		}
@@ -94,7 +94,7 @@ public class BusSelectionScriptNew : MonoBehaviour
 	public void unlockAllButtonClicked()
 	{ 
 		StoreInventory.BuyItem (SoomlaIAPScript.NO_ADS_LIFETIME_PRODUCT_ID);
-		Debug.Log (("Inapp Test button clicked : "));
+		Debug.Log ("Inapp Test button clicked : ");
 	}
 
 	public void UnlockAllEverything()
@@ -253,9 +253,6 @@ public class BusSelectionScriptNew : MonoBehaviour
 			}
 			else if (PlayerPrefs.GetInt ("Bus" + busNumber + "Status") == 1) 
 			{  
-				int engineStatus = PlayerPrefs.GetInt ("Car" + currentBus + "EngineStatus");
-
-
 				HideLockAndResetPriceAfterInApp ();
 			}
 
@@ -347,7 +344,6 @@ public class BusSelectionScriptNew : MonoBehaviour
 			// GameplayScript activates child SelectedBus - 1 of "Bicycles", so the children there
 			// must follow the order 1 to 4.
 			PlayerPrefs.SetInt ("SelectedBus", currentBus);
-			int i = PlayerPrefs.GetInt ("SelectedMode");
 			 int level=PlayerPrefs.GetInt ("CurrentLevel");
 			GameObject.Find ("Loading").GetComponent<Image>().enabled = true;
 			// The scene name comes from CurrentLevel. For example, level 3 loads "Level3".

@@ -188,8 +188,6 @@ public class GameplayScript : MonoBehaviour {
 	public void ShowGameComplete()
 	{
 		
-		int mode = 1;
-		mode = PlayerPrefs.GetInt ("SelectedMode");
 		int totalLevels = PlayerPrefs.GetInt ("totalLevels",1);
 		int currentLevel = PlayerPrefs.GetInt ("CurrentLevel",1);
 		Debug.Log ("Curren Level " + currentLevel);
@@ -244,7 +242,6 @@ mycash=PlayerPrefs.GetInt ("mycash");
 		HideGameButtons ();
 		// Gameplay freezes before any ad or pause dialog appears.
 		Time.timeScale = 0;
-		int rn = PlayerPrefs.GetInt ("AdCallNo", 0);
 		Debug.Log ("Pause Called");
 		if (Advertisement.IsReady ()) 
 		{
