@@ -31,10 +31,10 @@ public class LevelSelectionScript : MonoBehaviour
 				PlayerPrefs.SetInt ("CurrentLevel", selectedLevel + 1); //Adding level 1 as default
 
 		      
-				GameObject ln = GameObject.Find ("Locks");
+				GameObject locksObject = GameObject.Find ("Locks");
 				// The Locks object needs at least ten children.
 				for (int i = 0; i < 10; i++) {
-						locks [i] = ln.transform.GetChild (i).gameObject;
+						locks [i] = locksObject.transform.GetChild (i).gameObject;
 				}
 
 
